@@ -48,16 +48,17 @@ public static class Scenes
 
     static void Game(Assets assets)
     {
-        // The scripts' objects. SaveData3 comes before PlayerCore, so that a Continue loads the
-        // team before PlayerCore.Start reads it.
+        // The scripts' objects. ClickScript comes first, so that the other scripts show a hit in
+        // the same frame; SaveData3 before PlayerCore, so that a Continue loads the team before
+        // PlayerCore.Start reads it.
+        GameObject fight = Node("EnemyCore", null);
+        ClickScript click = fight.AddComponent<ClickScript>();
         SaveData3 save = Node("SaveData", null).AddComponent<SaveData3>();
         GameObject playerObject = Node("Player", null);
         PlayerCore player = playerObject.AddComponent<PlayerCore>();
         GestionUIPanel ui = playerObject.AddComponent<GestionUIPanel>();
         InstanciatePokemon spawner = playerObject.AddComponent<InstanciatePokemon>();
-        GameObject fight = Node("EnemyCore", null);
         EnemyCore enemy = fight.AddComponent<EnemyCore>();
-        ClickScript click = fight.AddComponent<ClickScript>();
         TableType table = Node("TableType", null).AddComponent<TableType>();
         GameObject musicObject = Node("Musique", null);
         AudioSource audio = musicObject.AddComponent<AudioSource>();
