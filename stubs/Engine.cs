@@ -80,16 +80,15 @@ namespace UnityEngine
 
             foreach (Object obj in toDestroy) Kill(obj);
             toDestroy.Clear();
+            string name = sceneToLoad;
+            sceneToLoad = null;
+            if (name != null)
+                foreach (Transform root in roots.ToList()) Kill(root.gameObject);
             behaviours.RemoveAll(b => b.destroyed);
             routines.RemoveAll(r => r.owner.destroyed);
             Input.keysUp.Clear(); Input.keysDown.Clear(); Input.touches = new Touch[0];
 
-            if (sceneToLoad == null) return false;
-            string name = sceneToLoad;
-            sceneToLoad = null;
-            foreach (Transform root in roots.ToList()) Kill(root.gameObject);
-            behaviours.RemoveAll(b => b.destroyed);
-            routines.RemoveAll(r => r.owner.destroyed);
+            if (name == null) return false;
             scenes[name]();
             return true;
         }
@@ -132,8 +131,8 @@ namespace UnityEngine
             obj.destroyed = true;
             if (obj is Component component) component.gameObject.components.Remove(component);
             if (obj is not GameObject gameObject) return;
-            gameObject.transform.SetParent(null, false);
-            roots.Remove(gameObject.transform);
+            Transform parent = gameObject.transform.parent;
+            (parent is null ? roots : parent.children).Remove(gameObject.transform);
             foreach (Component part in gameObject.components) part.destroyed = true;
             foreach (Transform child in gameObject.transform.children.ToList()) Kill(child.gameObject);
         }
