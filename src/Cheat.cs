@@ -45,9 +45,8 @@ public class Cheat : MonoBehaviour
 
     public void ObtainAllBadgeCheat()
     {
-        // Eight wins grant eight badges; each call consumes badgeAvailable[0], so extra calls
-        // after the list empties would fail.
-        for (int i = 0; i < 8; i++)
+        // One win per badge still to win, up to eight; each call consumes badgeAvailable[0].
+        for (int i = enemy.badgePlayerObtain.Count; i < 8; i++)
         {
             enemy.WinChampionfight();
         }

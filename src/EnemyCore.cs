@@ -156,7 +156,7 @@ public class EnemyCore : MonoBehaviour
         objectForPokemonTypeChampion.transform.GetChild(0).gameObject.GetComponent<Image>().sprite = scriptTableType.SpriteForType(pokemonChampionObject.type1);
         objectForPokemonTypeChampion.transform.GetChild(1).gameObject.GetComponent<Image>().sprite = scriptTableType.SpriteForType(pokemonChampionObject.type2);
 
-        scriptClick.damageTypeText.text = "";
+        scriptClick.damageTypeTextChampion.text = "";
     }
 
     public void OnDeathPokemonChampion()
@@ -186,7 +186,7 @@ public class EnemyCore : MonoBehaviour
         pokemonHpChampionSliderBar.maxValue = pokemonChampionObject.maxHp;
         pokemonHpChampionSliderBar.value = pokemonChampionObject.maxHp;
 
-        scriptClick.damageTypeText.text = "";
+        scriptClick.damageTypeTextChampion.text = "";
     }
 
     public void DefeatChampionFight()

@@ -72,6 +72,7 @@ public class MusicManager : MonoBehaviour
     {
         objetMusic.Stop();
         objetMusic.clip = music[0];
+        objetMusic.volume = 1;
         objetMusic.Play();
     }
 
@@ -79,6 +80,7 @@ public class MusicManager : MonoBehaviour
     {
         objetMusic.Stop();
         objetMusic.clip = music[1];
+        objetMusic.volume = 1;
         objetMusic.Play();
     }
 
@@ -86,6 +88,7 @@ public class MusicManager : MonoBehaviour
     {
         objetMusic.Stop();
         objetMusic.clip = music[2];
+        objetMusic.volume = 1;
         objetMusic.Play();
     }
 
@@ -93,6 +96,7 @@ public class MusicManager : MonoBehaviour
     {
         objetMusic.Stop();
         objetMusic.clip = music[3];
+        objetMusic.volume = 1;
         objetMusic.Play();
     }
 
@@ -100,6 +104,7 @@ public class MusicManager : MonoBehaviour
     {
         objetMusic.Stop();
         objetMusic.clip = music[4];
+        objetMusic.volume = 1;
         objetMusic.Play();
     }
 
@@ -107,6 +112,7 @@ public class MusicManager : MonoBehaviour
     {
         objetMusic.Stop();
         objetMusic.clip = music[5];
+        objetMusic.volume = 1;
         objetMusic.Play();
     }
 
@@ -114,6 +120,7 @@ public class MusicManager : MonoBehaviour
     {
         objetMusic.Stop();
         objetMusic.clip = music[6];
+        objetMusic.volume = 1;
         objetMusic.Play();
     }
 }

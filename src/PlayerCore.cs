@@ -158,18 +158,20 @@ public class PlayerCore : MonoBehaviour
     {
         GameObject go = EventSystem.current.currentSelectedGameObject.transform.parent.gameObject;
         // Cost is read from the clicked shop entry, not from the poke argument.
-        if (coin >= go.GetComponent<UIPokemonShop>().statPokemonShop.cost)
+        // A full team leaves the purchase, and its cost, to BuyPokemonStorage.
+        if (coin >= go.GetComponent<UIPokemonShop>().statPokemonShop.cost && playerPokemon.Count < maxPlayerPokemon)
         {
             AddPokemon(poke);
-            // AddPokemon is skipped silently when the team is full, yet the coins are still taken.
             coin -= go.GetComponent<UIPokemonShop>().statPokemonShop.cost;
         }
     }
 
     public void BuyPokemonStorage(GameObject poke)
     {
-        if (goStorage)
+        GameObject go = EventSystem.current.currentSelectedGameObject.transform.parent.gameObject;
+        if (goStorage && coin >= go.GetComponent<UIPokemonShop>().statPokemonShop.cost)
         {
+            coin -= go.GetComponent<UIPokemonShop>().statPokemonShop.cost;
             // Storage gets the creature and the shop is rebuilt without it before AddPokemon,
             // which does nothing while the team is full.
             instanceStarter.InstantiateStorage(poke);

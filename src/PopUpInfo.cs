@@ -25,8 +25,8 @@ public class PopUpInfo : MonoBehaviour
     public void OuvrirPopUp()
     {
         popUpPanel.SetActive(true);
-        // Each call starts a new one-second timer, and earlier timers are not cancelled, so an
-        // older one can close a later pop-up early.
+        // Each call restarts the one-second timer, so an older one cannot close a later pop-up.
+        StopAllCoroutines();
         StartCoroutine(fermetureAuto());
     }
 

@@ -114,6 +114,8 @@ namespace UnityEngine
             Advance(routine);
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         static void Advance(Routine routine)
         {
             routine.lastFrame = frame;

@@ -140,6 +140,8 @@ namespace UnityEngine
             StartCoroutine((IEnumerator)method.Invoke(this, null));
         }
 
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
+
         public static void print(object message) => Console.WriteLine(message);
     }
 

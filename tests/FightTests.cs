@@ -76,7 +76,7 @@ public class FightTests
         host.Click();
         Assert.True(host.Shows("Canvas/Champion/Equipe/1: [Pokeball] (125,125,125,255)"));
         Assert.True(host.Shows("Canvas/Champion/Nom: Onix lvl.14"));
-        Assert.Equal("C'est super efficace", Play.Enemy.scriptClick.damageTypeTextChampion.text);
+        Assert.Equal("", Play.Enemy.scriptClick.damageTypeTextChampion.text);
 
         host.Click();
         Assert.False(Play.Enemy.championPanel.activeSelf);

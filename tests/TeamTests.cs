@@ -59,9 +59,13 @@ public class TeamTests
         Play.Player.coin = 100000;
         foreach (string name in new[] { "Salameche", "Carapuce", "Pikachu", "Abra", "Machoc" }) host.Press(name + "/Acheter");
         Assert.Equal(6, Play.Player.playerPokemon.Count);
-        int coin = Play.Player.coin;
+        Play.Player.coin = 1999;
         host.Press("Fantominus/Acheter");
-        Assert.Equal(coin - 2000, Play.Player.coin);
+        Assert.Equal(1999, Play.Player.coin);
+        Assert.Empty(host.Names("Stockage"));
+        Play.Player.coin = 2000;
+        host.Press("Fantominus/Acheter");
+        Assert.Equal(0, Play.Player.coin);
         Assert.Equal(new[] { "Fantominus" }, host.Names("Stockage"));
         Assert.Empty(host.Names("Boutique"));
 
