@@ -233,12 +233,12 @@ public class PlayerCore : MonoBehaviour
         {
             // Owned creatures, on the team or in storage, are removed from the shop list by name,
             // so each can be bought once.
-            this.shopPokemon.RemoveAll(shopPokemon => shopPokemon.name == this.playerPokemon[i].name);
+            shopPokemon.RemoveAll(pokemon => pokemon.name == playerPokemon[i].name);
         }
 
         for (int i = 0; i < storagePokemon.Count; i++)
         {
-            this.shopPokemon.RemoveAll(shopPokemon => shopPokemon.name == this.storagePokemon[i].name);
+            shopPokemon.RemoveAll(pokemon => pokemon.name == storagePokemon[i].name);
         }
 
         // Row and counter are reset here because ClearUIShop only resets X.
@@ -292,7 +292,7 @@ public class PlayerCore : MonoBehaviour
             for (int i=0; i<playerPokemon.Count;i++)
             {
                 // A creature moved to the team leaves storage, matched by name.
-                this.storagePokemon.RemoveAll(storagePokemon => storagePokemon.name == this.playerPokemon[i].name);
+                storagePokemon.RemoveAll(pokemon => pokemon.name == playerPokemon[i].name);
             }
 
             ClearUIPokemon();

@@ -78,9 +78,9 @@ public class SaveData3 : MonoBehaviour
         }
 
         // Only the object names of obtained badges are stored; loading uses just their count.
-        foreach (GameObject pokemon in enemy.badgePlayerObtain)
+        foreach (GameObject badge in enemy.badgePlayerObtain)
         {
-            dataForSave.badgePlayerObtainName.Add(pokemon.name);
+            dataForSave.badgePlayerObtainName.Add(badge.name);
         }
 
     }
