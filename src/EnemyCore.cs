@@ -72,7 +72,7 @@ public class EnemyCore : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        enemyPrefab.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = (pokemonObject.hp).ToString();
+        enemyPrefab.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = pokemonObject.hp.ToString();
         pokemonHpSliderBar.value = pokemonObject.hp;
 
         // Timer shown to two decimals, for example 12.3456 shows as 12.35.
@@ -83,7 +83,7 @@ public class EnemyCore : MonoBehaviour
         {
             fightTimer -= Time.deltaTime;
 
-            championPanel.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = (pokemonChampionObject.hp).ToString();
+            championPanel.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = pokemonChampionObject.hp.ToString();
 
             pokemonHpChampionSliderBar.value = pokemonChampionObject.hp;
 
@@ -117,9 +117,9 @@ public class EnemyCore : MonoBehaviour
 
         pokemonObject = pokemonInstanceObject[aleaPokemonInstanceObject];
 
-        enemyPrefab.transform.GetChild(2).gameObject.GetComponent<TMP_Text>().text = (pokemonObject.namePoke).ToString() + " lvl." + (pokemonObject.lvl).ToString();
+        enemyPrefab.transform.GetChild(2).gameObject.GetComponent<TMP_Text>().text = pokemonObject.namePoke + " lvl." + pokemonObject.lvl.ToString();
         enemyPrefab.transform.GetChild(3).gameObject.GetComponent<Image>().sprite = pokemonObject.sprite;
-        enemyPrefab.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = (pokemonObject.hp).ToString();
+        enemyPrefab.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = pokemonObject.hp.ToString();
 
         pokemonHpSliderBar.maxValue = pokemonObject.maxHp;
         pokemonHpSliderBar.value = pokemonObject.maxHp;
@@ -146,9 +146,9 @@ public class EnemyCore : MonoBehaviour
 
         pokemonChampionObject = pokemonInstanceObjectChampion[indexPokemonChampionUse];
 
-        championPanel.transform.GetChild(3).gameObject.GetComponent<TMP_Text>().text = (pokemonChampionObject.namePoke).ToString() + " lvl." + (pokemonChampionObject.lvl).ToString();
+        championPanel.transform.GetChild(3).gameObject.GetComponent<TMP_Text>().text = pokemonChampionObject.namePoke + " lvl." + pokemonChampionObject.lvl.ToString();
         championPanel.transform.GetChild(2).gameObject.GetComponent<Image>().sprite = pokemonChampionObject.sprite;
-        championPanel.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = (pokemonChampionObject.hp).ToString();
+        championPanel.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = pokemonChampionObject.hp.ToString();
 
         pokemonHpChampionSliderBar.maxValue = pokemonChampionObject.maxHp;
         pokemonHpChampionSliderBar.value = pokemonChampionObject.maxHp;
@@ -179,9 +179,9 @@ public class EnemyCore : MonoBehaviour
         pokemonChampionObject.hp = pokemonChampionObject.maxHp;
         pokemonChampionObject = pokemonInstanceObjectChampion[indexPokemonChampionUse];
 
-        championPanel.transform.GetChild(3).gameObject.GetComponent<TMP_Text>().text = (pokemonChampionObject.namePoke).ToString() + " lvl." + (pokemonChampionObject.lvl).ToString();
+        championPanel.transform.GetChild(3).gameObject.GetComponent<TMP_Text>().text = pokemonChampionObject.namePoke + " lvl." + pokemonChampionObject.lvl.ToString();
         championPanel.transform.GetChild(2).gameObject.GetComponent<Image>().sprite = pokemonChampionObject.sprite;
-        championPanel.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = (pokemonChampionObject.hp).ToString();
+        championPanel.transform.GetChild(5).gameObject.GetComponent<TMP_Text>().text = pokemonChampionObject.hp.ToString();
 
         pokemonHpChampionSliderBar.maxValue = pokemonChampionObject.maxHp;
         pokemonHpChampionSliderBar.value = pokemonChampionObject.maxHp;
