@@ -8,21 +8,19 @@ using TMPro;
 public class UIPokemonShop : MonoBehaviour
 {
     public PokemonScriptableObjectShop statPokemonShop;
-    GameObject pokemonObjectShop;    
     public GameObject pokemonObject;
     public GameObject storageObject;
     // Start is called before the first frame update
     void Start()
     {
-        pokemonObjectShop = gameObject;
         // Child indices 0 to 3 must match the prefab's hierarchy, or GetComponent returns null.
-        pokemonObjectShop.transform.GetChild(0).GetComponent<TMP_Text>().text = statPokemonShop.namePoke;
-        pokemonObjectShop.transform.GetChild(1).GetComponent<TMP_Text>().text = statPokemonShop.cost.ToString()+" Poke";
-        pokemonObjectShop.transform.GetChild(2).GetComponent<Image>().sprite = statPokemonShop.sprite;
+        transform.GetChild(0).GetComponent<TMP_Text>().text = statPokemonShop.namePoke;
+        transform.GetChild(1).GetComponent<TMP_Text>().text = statPokemonShop.cost.ToString()+" Poke";
+        transform.GetChild(2).GetComponent<Image>().sprite = statPokemonShop.sprite;
         // One click adds the team prefab and the storage prefab, then rebuilds the shop; the order
         // matters because the rebuild must see the new purchase. The object named "Player" is
         // found at click time.
-        pokemonObjectShop.transform.GetChild(3).GetComponent<Button>().onClick.AddListener(() => {
+        transform.GetChild(3).GetComponent<Button>().onClick.AddListener(() => {
             GameObject.Find("Player").GetComponent<PlayerCore>().BuyPokemon(pokemonObject);
             GameObject.Find("Player").GetComponent<PlayerCore>().BuyPokemonStorage(storageObject);
             GameObject.Find("Player").GetComponent<PlayerCore>().InstantiateShop2();
